@@ -46,8 +46,8 @@ public class PlayerEvents : MonoBehaviour
         {
             currentLife = 0;
         }
-        Death();
        anim.Play("Rig_Dano");
+        Death();
        // Movement and gravity both stop until StopMove turns the component back on.
        GetComponent<PlayerMovement>().enabled = false;
     }

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The stand-in's scene and Time are static, as Unity's are: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class SceneTest
+{
+    protected SceneTest()
+    {
+        Host.NewScene();
+    }
+
+    protected static Slider LifeSlider => GameObject.Find("LifeSlider").GetComponent<Slider>();
+
+    protected static int Count<T>() => Object.FindObjectsOfType<T>().Length;
+}
