@@ -8,7 +8,7 @@ using UnityEngine.UI;
 // The host's part: Unity would load the scene from its file and send the animation events.
 Host.NewScene();
 var player = GameScene.MakePlayer(Vector3.zero);
-var anim = player.GetComponent<Animator>();
+var anim = player.anim;
 var slider = GameObject.Find("LifeSlider").GetComponent<Slider>();
 var melee = GameScene.MakeMelee(new Vector3(3, 0, 6));
 GameScene.MakeRanged(new Vector3(-4, 0, 4));
@@ -43,9 +43,7 @@ for (int second = 1; second <= 18; second++)
         $"enemies {UnityEngine.Object.FindObjectsOfType<Enemy>().Length}, scene '{SceneManager.GetActiveScene().name}'");
 }
 
-/// <summary>
-/// Builds the scene's objects as the Unity scene holds them; the tests build theirs with it too.
-/// </summary>
+// Builds the scene's objects as the Unity scene holds them; the tests build theirs with it too.
 public static class GameScene
 {
     public static PlayerEvents MakePlayer(Vector3 position)

@@ -8,7 +8,6 @@ public class InputSystem_Actions
 
     public class PlayerActions
     {
-        // Move gives a Vector2; Jump and Attack are buttons.
         public InputAction Move { get; } = new InputAction("Move");
         public InputAction Jump { get; } = new InputAction("Jump");
         public InputAction Attack { get; } = new InputAction("Attack");

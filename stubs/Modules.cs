@@ -61,7 +61,7 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(int sceneBuildIndex) => active = new Scene { buildIndex = sceneBuildIndex };
 
-        public static void LoadScene(string sceneName) => active = new Scene { name = sceneName, buildIndex = -1 };
+        public static void LoadScene(string sceneName) => active = new Scene { name = sceneName };
     }
 }
 

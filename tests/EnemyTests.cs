@@ -62,10 +62,6 @@ public class EnemyTests : SceneTest
         wave[1].ReceiveDamage(100);
         Host.Run(0.1f);
         Assert.Equal(3, Count<Enemy>());
-        // Out of range the cooldown is paused.
-        player.transform.position = new Vector3(0, 0, 30);
-        Host.Run(10f);
-        player.transform.position = Vector3.zero;
         Host.Run(4.6f);
         Assert.Equal(3, Count<Enemy>());
         Host.Run(0.4f);

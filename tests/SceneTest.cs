@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The stand-in's scene and Time are static, as Unity's are: tests run one at a time.
+// The stand-in's scene and Time are static: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public abstract class SceneTest
