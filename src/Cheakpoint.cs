@@ -17,5 +17,6 @@ public class Cheakpoint : MonoBehaviour
     void RespawnPlayer()
     {
         player.position = spawnPoint.position;
+        Physics.SyncTransforms();
     }
 }

@@ -63,6 +63,7 @@ public class PlayerEvents : MonoBehaviour
     public void StopMove()
     {
         // The only shown place that turns movement back on after a hit.
-        GetComponent<PlayerMovement>().enabled = true;
+        if (currentLife > 0)
+            GetComponent<PlayerMovement>().enabled = true;
     }
 }

@@ -22,6 +22,7 @@ public class PlayerMovement : MonoBehaviour
 
     Vector3 velocity;
     bool isGrounded;
+    bool isMoving;
 
     InputSystem_Actions actions; // Clase generada por Unity Input System
     public Animator anim;
@@ -66,7 +67,15 @@ public class PlayerMovement : MonoBehaviour
     void HandleMovement()
     {
         // Dead zone: ignores stick input under 0.1 in magnitude.
-        if (moveInput.sqrMagnitude < 0.01f) return;
+        if (moveInput.sqrMagnitude < 0.01f)
+        {
+            // Idle once on stopping; a standing blow or jump is not cut.
+            if (isGrounded && isMoving)
+                anim.Play("Rig_Idle");
+            isMoving = false;
+            return;
+        }
+        isMoving = true;
 
         // Forward y Right basados en la camara
         Vector3 forward = cameraTransform.forward;

@@ -306,6 +306,14 @@ namespace UnityEngine
     {
     }
 
+    public static class Physics
+    {
+        // Transforms are the only physics state here.
+        public static void SyncTransforms()
+        {
+        }
+    }
+
     public class Rigidbody : Component
     {
     }

@@ -15,22 +15,20 @@ public class PlayerTests : SceneTest
     string Playing => player.GetComponent<Animator>().playing;
 
     [Fact]
-    public void WalkFollowsTheFlattenedCameraAndTurnsTowardIt()
+    public void WalkIgnoresTheDeadZoneFollowsTheFlattenedCameraTurnsAndIdlesOnStopping()
     {
+        VirtualDevice.Perform("Move", new Vector2(0.05f, 0.05f));
+        Host.Run(0.5f);
+        Assert.True(player.transform.position == Vector3.zero);
         GameObject.Find("Main Camera").transform.rotation = Quaternion.Euler(30, 90, 0);
         VirtualDevice.Perform("Move", new Vector2(0, 1));
         Host.Run(1f);
         Assert.Equal(5f, player.transform.position.x, 2);
         Assert.Equal(90f, player.transform.eulerAngles.y, 1);
         Assert.Equal("Rig_Trotar", Playing);
-    }
-
-    [Fact]
-    public void InputInsideTheDeadZoneDoesNotMove()
-    {
-        VirtualDevice.Perform("Move", new Vector2(0.05f, 0.05f));
-        Host.Run(0.5f);
-        Assert.True(player.transform.position == Vector3.zero);
+        VirtualDevice.Perform("Move", Vector2.zero);
+        Host.Frame(0.02f);
+        Assert.Equal("Rig_Idle", Playing);
     }
 
     [Fact]
@@ -48,13 +46,6 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void AttackPlaysTheBlow()
-    {
-        VirtualDevice.Perform("Attack");
-        Assert.Equal("Rig_Golpe", Playing);
-    }
-
-    [Fact]
     public void DamageStopsMovementUntilStopMoveAndDeathIsTheLastAnimation()
     {
         Assert.Equal(100f, LifeSlider.maxValue);
@@ -68,16 +59,20 @@ public class PlayerTests : SceneTest
         Host.Run(0.5f);
         Assert.Equal(2.5f, player.transform.position.z, 2);
         player.ReceiveDamage(500);
-        Host.Frame(0.02f);
+        player.StopMove();
+        Host.Run(0.5f);
         Assert.Equal(0f, LifeSlider.value);
         Assert.Equal("Rig_Muerte", Playing);
+        Assert.Equal(2.5f, player.transform.position.z, 2);
     }
 
     [Fact]
-    public void BlowTakesFiveFromAnEnemyAndNothingElse()
+    public void AttackPlaysTheBlowThatTakesFiveFromAnEnemyAndNothingElse()
     {
         var enemy = GameScene.MakeMelee(new Vector3(0, 0, 50));
+        VirtualDevice.Perform("Attack");
         Host.Frame(0.02f);
+        Assert.Equal("Rig_Golpe", Playing);
         player.MakeDamage(enemy.gameObject);
         player.MakeDamage(GameObject.Find("Main Camera"));
         Assert.Equal(95, enemy.currentLife);
